@@ -12,7 +12,6 @@ public static partial class Program
 {
     public static void Main()
     {
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Boot();
         Console.WriteLine(Show());
         string line;
@@ -55,7 +54,7 @@ public static partial class Program
     public static string Show()
     {
         var scene = SceneManager.GetActiveScene();
-        var o = new StringBuilder($"scene {scene.name} ({scene.buildIndex}) time {Time.time:0.00}\n");
+        var o = new StringBuilder(string.Create(CultureInfo.InvariantCulture, $"scene {scene.name} ({scene.buildIndex}) time {Time.time:0.00}\n"));
         var buttons = Engine.Live().Where(g => g.GetComponent<Button>()?.interactable == true).Select(g => g.name);
         o.Append("buttons: " + string.Join(" ", buttons) + "\n");
         foreach (var g in Engine.Live())
@@ -67,7 +66,7 @@ public static partial class Program
             if (g.GetComponent<Text>() is Text t && t.text != "") o.Append($"{name}: {t.text}\n");
             if (g.GetComponent<Image>()?.enabled == true) o.Append($"{name}: shown\n");
             foreach (var s in g.GetComponent<Animation>()?.states ?? new())
-                o.Append($"{name} animation {s.Key}: {s.Value.time:0.00} of {s.Value.length:0.00}\n");
+                o.Append(string.Create(CultureInfo.InvariantCulture, $"{name} animation {s.Key}: {s.Value.time:0.00} of {s.Value.length:0.00}\n"));
         }
         return o.ToString().TrimEnd();
     }

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 public static partial class Program
 {
-    public const float Drag = 2f;
+    const float Drag = 2f;
 
     /// <summary>The build list: start_scene, the three levels, the end scene, infinity, versus.</summary>
     public static void Boot()

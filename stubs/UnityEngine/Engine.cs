@@ -9,10 +9,10 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float Step = 0.02f;
-        public static List<(string name, Action build)> scenes;
-        public static List<GameObject> objects = new List<GameObject>();
-        public static int active;
+        internal const float Step = 0.02f;
+        internal static List<(string name, Action build)> scenes;
+        internal static List<GameObject> objects = new List<GameObject>();
+        internal static int active;
         public static bool quit;
         internal static int? pending;
         internal static double time;
