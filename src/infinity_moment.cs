@@ -78,10 +78,10 @@ public class infinity_moment : MonoBehaviour
         if(Input.GetKeyDown(restart) && !FindObjectOfType<infinity_Pause>().isgamepaused){
             FindObjectOfType<infinity_manager>().Restartgame();
         }
-            // The "#" format rounds to a whole number and gives an empty string for 0; until the
-            // distance shows, there is nothing to ramp or spawn.
+            // The "#" format rounds to a whole number and gives an empty string for 0; the label
+            // shows 0 then, and there is nothing to ramp or spawn.
             string score = (transform.position.z).ToString("#");
-            scoreText.text = score;
+            scoreText.text = score == "" ? "0" : score;
             if(score == "") return;
             int s= int.Parse(score);
             // is_zorluk latches so the ramp runs once per multiple of 100, even over several

@@ -53,6 +53,8 @@ public class versus_manager : MonoBehaviour
             // Both racers stop so neither keeps moving during the one-second delay.
             player1.GetComponent<versus_movement>().enabled = false;
             player2.GetComponent<versus_movement>().enabled = false;
+            player1.GetComponent<versus_movement>().rb.velocity = Vector3.zero;
+            player2.GetComponent<versus_movement>().rb.velocity = Vector3.zero;
     
             Invoke("open_menu",1f);
         }

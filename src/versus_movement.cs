@@ -72,7 +72,7 @@ public class versus_movement : MonoBehaviour
     {
 
         score = (int)transform.position.z;
-        scoreText.text = score.ToString("#");
+        scoreText.text = score.ToString();
 
         // Fires when the integer z lands on a multiple of 150, including 0 at the start. is_zorluk
         // lets each multiple add speed once, even across many frames, and it is cleared as soon as

@@ -259,6 +259,14 @@ public class GameTests
         Assert.Contains("player2_panel/lose: lose", shown);
         Assert.Contains("scene versus", Run("click Restart", "1"));
         Assert.Contains("scene start_scene", Run("40 A", "150", "click Menu", "1"));
+        // Player 2 falls off while player 1 runs on towards a block; the crash within the delay must not count.
+        GameObject first;
+        do { Open("versus", 4); first = Engine.Live().First(g => g.GetComponent<objects>() != null); } while (first.tag != "enemy");
+        Run("4 D");
+        while (first.transform.position.z - first.GetComponent<Collider>().size.z / 2 - At("player1").z > 14) Run("1");
+        shown = Run("40 RightArrow", "100");
+        Assert.Contains("player1_panel/win: win", shown);
+        Assert.Contains("player2_panel/lose: lose", shown);
     }
 
     [Fact]
