@@ -35,7 +35,7 @@ public class GameTests
     static int Spawned() => Engine.Live().Count(g => g.GetComponent<objects>() != null);
 
     [Fact]
-    public void J1_title_screen_opens_the_level_list_and_settings()
+    public void Title_screen_opens_the_level_list_and_settings()
     {
         Start();
         Assert.Contains("settings: 0.50 of 0.50", Run("click settings", "30"));
@@ -52,7 +52,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J2_a_rebound_key_is_shown_saved_and_steers()
+    public void A_rebound_key_is_shown_saved_and_steers()
     {
         Assert.Contains("restart/Text: R", Start());
         Assert.Contains("left1/clicked_panel: shown", Run("click left1"));
@@ -70,7 +70,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J3_level_buttons_unlock_from_the_stored_level()
+    public void Level_buttons_unlock_from_the_stored_level()
     {
         Start();
         var shown = Run("1 Return");
@@ -98,7 +98,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J4_steering_round_the_obstacles_wins_each_level_up_to_the_end_scene()
+    public void Steering_round_the_obstacles_wins_each_level_up_to_the_end_scene()
     {
         Start();
         Assert.Contains("start: Level 1", Run("1 Return", "click level1", "251"));
@@ -116,7 +116,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J4_the_obstacle_swings_until_hit_and_a_fan_lifts()
+    public void The_obstacle_swings_until_hit_and_a_fan_lifts()
     {
         Open("level1");
         var xs = Enumerable.Range(0, 60).Select(_ => { Run("1"); return At("obstacle1").x; }).ToList();
@@ -127,7 +127,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J5_hitting_an_obstacle_or_falling_restarts_and_R_restarts_at_once()
+    public void Hitting_an_obstacle_or_falling_restarts_and_R_restarts_at_once()
     {
         Open("level1");
         Run("300");
@@ -146,7 +146,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J6_the_pause_key_freezes_and_the_pause_buttons_work()
+    public void The_pause_key_freezes_and_the_pause_buttons_work()
     {
         Open("level1");
         var shown = Run("100", "1 Escape");
@@ -175,7 +175,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J7_endless_run_spawns_ahead_and_ramps_the_speed()
+    public void Endless_run_spawns_ahead_and_ramps_the_speed()
     {
         var errors = new StringWriter();
         Console.SetError(errors);
@@ -195,7 +195,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J8_the_end_of_a_run_shows_the_score_and_saves_a_better_high_score()
+    public void The_end_of_a_run_shows_the_score_and_saves_a_better_high_score()
     {
         Open("infinity", 4);
         var shown = Run("40 D", "150");
@@ -219,7 +219,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J9_endless_pause_is_refused_after_game_over_and_R_is_ignored_while_paused()
+    public void Endless_pause_is_refused_after_game_over_and_R_is_ignored_while_paused()
     {
         Open("infinity");
         Assert.Contains("pause: Paused", Run("50", "1 Escape"));
@@ -245,7 +245,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J10_versus_racers_steer_score_and_the_crash_decides_the_panels()
+    public void Versus_racers_steer_score_and_the_crash_decides_the_panels()
     {
         Start(4);
         Assert.Contains("scene versus", Run("1 Return", "click versus", "251"));
