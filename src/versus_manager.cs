@@ -66,9 +66,6 @@ public class versus_manager : MonoBehaviour
         gameOverUI.SetActive(true);
  
 
-        int s1 = player1.GetComponent<versus_movement>().score;
-        int s2 = player2.GetComponent<versus_movement>().score;
-
         // Only player1's flag decides; if both crash, player2 is shown as the winner.
         if(player1.GetComponent<versus_movement>().alive){
             player1_panel.transform.Find("win").gameObject.SetActive(true);
